@@ -341,8 +341,15 @@ namespace FTRestore
                             return;
                         }
 
-                        // Overwrite the existing file.
-                        activeWorksheet.SaveWorksheet(activeWorksheet.Filename);
+                        // An untitled worksheet is saved under a new name, otherwise the existing file is overwritten.
+                        if (activeWorksheet.Filename.Equals(Resources.UntitledFilename))
+                        {
+                            SaveAs(activeWorksheet);
+                        }
+                        else
+                        {
+                            activeWorksheet.SaveWorksheet(activeWorksheet.Filename);
+                        }
                         UpdateSaveMenuItem(false);
                         break;
 
@@ -1379,6 +1386,7 @@ namespace FTRestore
             newWorksheet.ClipboardStateChanged += ClipboardStateChanged;
             newWorksheet.SortDirectionChanged += SortDirectionChanged;
             newWorksheet.ExceptionRaised += ExceptionRaised;
+            newWorksheet.MessageRaised += MessageRaised;
 
             var time = new TabPageAdv(newWorksheet.PortSettings.PortName);
             time.Controls.Add(newWorksheet);
