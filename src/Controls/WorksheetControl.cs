@@ -613,7 +613,7 @@ namespace FTRestore.Controls
                 TextStyle = settings.TextStyle,
                 Value = 0
             };
-            progress.Show();
+            progress.Show(FindForm());
             return progress;
         }
 

@@ -170,6 +170,7 @@ namespace Syncfusion.Windows.Forms.Grid
             {
                 var old = GetText(row, col);
                 if (old == (text ?? "")) return;
+                if (_view.IsCurrentCellInEditMode && _view.CurrentCellAddress == new Point(col - 1, row - 1)) _view.CancelEdit();
                 _view[col - 1, row - 1].Value = text;
                 CellChanged(row, col, old, text ?? "");
             }
@@ -187,6 +188,13 @@ namespace Syncfusion.Windows.Forms.Grid
         {
             if (_changedInTransaction && CellsChanged != null) CellsChanged(this, EventArgs.Empty);
             _changedInTransaction = false;
+        }
+
+        /// <summary>Passes the focus on to the cells.</summary>
+        protected override void OnGotFocus(EventArgs e)
+        {
+            base.OnGotFocus(e);
+            _view.Focus();
         }
 
         /// <summary>Applies the column widths and the title row height.</summary>
