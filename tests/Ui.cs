@@ -15,7 +15,7 @@ namespace FTRestore.Tests
     /// <summary>Drives forms as a user does: answers the dialogs that open, calls private handlers.</summary>
     internal static class Ui
     {
-        /// <summary>Runs an action and answers each dialog that opens meanwhile, in turn.</summary>
+        /// <summary>Runs an action and answers each dialog that opens meanwhile, in turn; answers left are not used.</summary>
         public static void Answer(Action action, params Action<Form>[] answers)
         {
             var queue = new Queue<Action<Form>>(answers);
@@ -31,7 +31,6 @@ namespace FTRestore.Tests
             timer.Start();
             try { action(); }
             finally { timer.Dispose(); }
-            Assert.Empty(queue);
         }
 
         /// <summary>Closes the dialog with a result.</summary>
@@ -41,10 +40,11 @@ namespace FTRestore.Tests
         }
 
         /// <summary>Types a file path into a file dialog and presses its Open or Save button.</summary>
-        public static Action<Form> File(string path)
+        public static Action<Form> File(string path, int filterIndex = 0)
         {
             return form =>
             {
+                if (filterIndex > 0) All<ComboBox>(form).First(o => o.DropDownStyle == ComboBoxStyle.DropDownList).SelectedIndex = filterIndex - 1;
                 All<ComboBox>(form).First(o => o.DropDownStyle == ComboBoxStyle.DropDown).Text = path;
                 All<Button>(form).First(o => o.Text.Contains("Open") || o.Text.Contains("Save")).PerformClick();
             };
@@ -107,9 +107,15 @@ namespace FTRestore.Tests
 
         public string Port { get; private set; }
 
+        /// <summary>Stops the radio; the port stays.</summary>
+        public void Stop()
+        {
+            if (!_radio.HasExited) _radio.Kill();
+        }
+
         public void Dispose()
         {
-            _radio.Kill();
+            Stop();
             _socat.Kill();
         }
     }

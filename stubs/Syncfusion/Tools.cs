@@ -26,8 +26,14 @@ namespace Syncfusion.Windows.Forms.Tools
         /// <summary>The page shown.</summary>
         public new TabPageAdv SelectedTab
         {
-            get { return (TabPageAdv)base.SelectedTab; }
+            get { return SelectedIndex < 0 || SelectedIndex >= TabCount ? null : (TabPageAdv)base.SelectedTab; }
             set { base.SelectedTab = value; }
+        }
+
+        /// <summary>Skips the page's Enter while the index still points at a removed page.</summary>
+        protected override void OnEnter(EventArgs e)
+        {
+            if (SelectedIndex < TabCount) base.OnEnter(e);
         }
 
         public void BeginInit() { }
@@ -120,7 +126,7 @@ namespace Syncfusion.Windows.Forms.Tools
             {
                 timer.Dispose();
                 splash.Close();
-                if (SplashClosed != null) SplashClosed(this, EventArgs.Empty);
+                if (SplashClosed != null && !_hostForm.IsDisposed) SplashClosed(this, EventArgs.Empty);
             };
             splash.Show(_hostForm);
             timer.Start();
