@@ -15,8 +15,8 @@ namespace FTRestore.Tests
     /// <summary>Drives forms as a user does: answers the dialogs that open, calls private handlers.</summary>
     internal static class Ui
     {
-        /// <summary>Runs an action and answers each dialog that opens meanwhile, in turn; answers left are not used.</summary>
-        public static void Answer(Action action, params Action<Form>[] answers)
+        /// <summary>Runs an action and answers each dialog that opens meanwhile, in turn; answers left are not used. Returns the count answered.</summary>
+        public static int Answer(Action action, params Action<Form>[] answers)
         {
             var queue = new Queue<Action<Form>>(answers);
             var seen = new HashSet<Form>(Application.OpenForms.Cast<Form>());
@@ -31,6 +31,7 @@ namespace FTRestore.Tests
             timer.Start();
             try { action(); }
             finally { timer.Dispose(); }
+            return answers.Length - queue.Count;
         }
 
         /// <summary>Closes the dialog with a result.</summary>

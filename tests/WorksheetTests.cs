@@ -12,14 +12,14 @@ using Xunit;
 
 namespace FTRestore.Tests
 {
-    /// <summary>File and Edit jobs on memory worksheets, through MainForm's handlers.</summary>
-    public class WorksheetTests : IDisposable
+    /// <summary>A main window shown for a test, with helpers to use its menu handlers.</summary>
+    public abstract class MainFormFixture : IDisposable
     {
         protected readonly MainForm Form = new MainForm();
         protected readonly string Folder = Ui.TempFolder();
         protected readonly List<string> Messages = new List<string>();
 
-        public WorksheetTests()
+        protected MainFormFixture()
         {
             File.Delete(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "FTRestore/FTRestore/settings.config"));
             Form.Show();
@@ -79,7 +79,11 @@ namespace FTRestore.Tests
 
         protected static readonly string[] Channel1 = { "14.195000", "Simplex", "USB", "IPO", "OFF", "2", "Net" };
         protected static readonly string[] Channel3 = { "7.050000", "Minus", "CW", "AMP2", "CTCSS ENC", "3", "" };
+    }
 
+    /// <summary>File jobs on memory worksheets, through MainForm's handlers.</summary>
+    public class WorksheetTests : MainFormFixture
+    {
         [Fact]
         public void NewGivesAnEmptyChannelWorksheetAndTheCaptionFollowsChanges()
         {
