@@ -98,13 +98,19 @@ namespace FTRestore.Tests
             Port = Path.Combine(folder, "B");
             _socat = Process.Start(new ProcessStartInfo("socat", string.Format("pty,raw,echo=0,link={0}/A pty,raw,echo=0,link={0}/B", folder)) { UseShellExecute = false });
             for (int i = 0; i < 50 && !System.IO.File.Exists(Port); i++) Thread.Sleep(100);
-            _radio = Process.Start(new ProcessStartInfo("python3", string.Format("{0}/stubs/radio/radio.py {1}/A {2} {3}", Ui.Root, folder, model, menus))
+            Log = Path.Combine(folder, "radio.log");
+            _radio = Process.Start(new ProcessStartInfo("python3", string.Format("-u {0}/stubs/radio/radio.py {1}/A {2} {3}", Ui.Root, folder, model, menus))
             {
                 UseShellExecute = false,
                 RedirectStandardOutput = true
             });
-            _radio.StandardOutput.ReadLine();
+            _radio.OutputDataReceived += (s, e) => System.IO.File.AppendAllText(Log, e.Data + "\n");
+            _radio.BeginOutputReadLine();
+            for (int i = 0; i < 50 && !System.IO.File.Exists(Log); i++) Thread.Sleep(100);
         }
+
+        /// <summary>The commands and answers the radio printed.</summary>
+        public string Log { get; private set; }
 
         public string Port { get; private set; }
 

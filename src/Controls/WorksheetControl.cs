@@ -405,7 +405,7 @@ namespace FTRestore.Controls
                     var radio = channels[row - 1];
                     for (int col = 1; col <= Columns; col++)
                     {
-                        if (col == Columns && !settings.EnableTags) continue;
+                        if (cells[col - 1] == "" || (col == Columns && !settings.EnableTags)) continue;
                         var difference = radio == null ? Enums.Difference.LeftOnly
                             : SameValue(col, cells[col - 1], radio[col - 1]) ? Enums.Difference.None : Enums.Difference.LeftAndRight;
                         if (difference == Enums.Difference.None) continue;

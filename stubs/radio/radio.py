@@ -77,8 +77,9 @@ def main():
         received += os.read(fd, 1024).decode("ascii", "replace")
         while ";" in received:
             cmd, received = received.split(";", 1)
-            answer = radio.answer(cmd.strip())
-            print(cmd.strip() + ";", "->", (answer + ";") if answer else "", flush=True)
+            cmd = cmd.strip("\r\n")
+            answer = radio.answer(cmd)
+            print(cmd + ";", "->", (answer + ";") if answer else "", flush=True)
             if answer:
                 os.write(fd, (answer + ";").encode("ascii"))
 
