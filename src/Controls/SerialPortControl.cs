@@ -44,7 +44,7 @@ namespace FTRestore.Controls
             }
             catch (Exception ex)
             {
-                Write(ex.Message);
+                Write(_portSettings.PortName + ": " + ex.Message);
             }
         }
 
