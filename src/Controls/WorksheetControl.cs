@@ -681,7 +681,8 @@ namespace FTRestore.Controls
                 {
                     e.Graphics.DrawString(Resources.CopyrightFooter, font, Brushes.Gray, GridUtil.CenterPoint(e.DrawRectangle), style);
                     style.Alignment = StringAlignment.Far;
-                    e.Graphics.DrawString("page " + e.PageNumber + " of " + e.PageCount, font, Brushes.Gray, e.DrawRectangle, style);
+                    style.LineAlignment = StringAlignment.Far;
+                    e.Graphics.DrawString("page " + e.PageNumber + " of " + e.PageCount, font, Brushes.Gray, new Point(e.DrawRectangle.Right - 80, e.DrawRectangle.Bottom - 6), style);
                 }
             };
             return print;

@@ -84,10 +84,28 @@ namespace Syncfusion.GridHelperClasses
             _page = 0;
         }
 
+        /// <summary>
+        /// Draws the page on a bitmap of twice its resolution and prints that, since text drawn
+        /// straight on a printer's graphics lands out of place under Mono.
+        /// </summary>
         protected override void OnPrintPage(PrintPageEventArgs e)
         {
             base.OnPrintPage(e);
-            var m = e.MarginBounds;
+            var page = e.PageBounds;
+            using (var image = new Bitmap(page.Width * 2, page.Height * 2))
+            using (var graphics = Graphics.FromImage(image))
+            {
+                graphics.Clear(Color.White);
+                graphics.ScaleTransform(2, 2);
+                DrawPage(graphics, e.MarginBounds);
+                e.Graphics.DrawImage(image, 0, 0, page.Width, page.Height);
+            }
+            e.HasMorePages = _page < _rowPages * _columnPages.Count;
+        }
+
+        /// <summary>Draws the next page: header, title row, rows and footer.</summary>
+        private void DrawPage(Graphics graphics, Rectangle m)
+        {
             int pageCount = _rowPages * _columnPages.Count;
             var columns = _columnPages[_page % _columnPages.Count];
             int firstRow = _page / _columnPages.Count * _rowsPerPage + 1;
@@ -95,7 +113,7 @@ namespace Syncfusion.GridHelperClasses
             _page++;
 
             if (DrawGridPrintHeader != null)
-                DrawGridPrintHeader(this, new GridPrintHeaderFooterTemplateArgs(e.Graphics, new Rectangle(m.Left, m.Top, m.Width, HeaderHeight), _page, pageCount));
+                DrawGridPrintHeader(this, new GridPrintHeaderFooterTemplateArgs(graphics, new Rectangle(m.Left, m.Top, m.Width, HeaderHeight), _page, pageCount));
 
             int y = m.Top + HeaderHeight, h = _grid.RowHeight;
             using (var format = new StringFormat { LineAlignment = StringAlignment.Center, Trimming = StringTrimming.EllipsisCharacter })
@@ -107,11 +125,11 @@ namespace Syncfusion.GridHelperClasses
                     foreach (int col in new[] { 0 }.Concat(columns))
                     {
                         var cell = new RectangleF(x, y, _grid.ColWidth(col) * _scale, h);
-                        if (row == 0 || col == 0) e.Graphics.FillRectangle(Brushes.Gainsboro, cell);
+                        if (row == 0 || col == 0) graphics.FillRectangle(Brushes.Gainsboro, cell);
                         else if (!_grid[row, col].BackColor.IsEmpty)
-                            using (var back = new SolidBrush(_grid[row, col].BackColor)) e.Graphics.FillRectangle(back, cell);
-                        e.Graphics.DrawRectangle(Pens.Gray, cell.X, cell.Y, cell.Width, cell.Height);
-                        e.Graphics.DrawString(_grid[row, col].Text, row == 0 || col == 0 ? bold : _grid.Font, Brushes.Black, cell, format);
+                            using (var back = new SolidBrush(_grid[row, col].BackColor)) graphics.FillRectangle(back, cell);
+                        graphics.DrawRectangle(Pens.Gray, cell.X, cell.Y, cell.Width, cell.Height);
+                        graphics.DrawString(_grid[row, col].Text, row == 0 || col == 0 ? bold : _grid.Font, Brushes.Black, cell, format);
                         x += cell.Width;
                     }
                     y += h;
@@ -119,8 +137,7 @@ namespace Syncfusion.GridHelperClasses
             }
 
             if (DrawGridPrintFooter != null)
-                DrawGridPrintFooter(this, new GridPrintHeaderFooterTemplateArgs(e.Graphics, new Rectangle(m.Left, m.Bottom - FooterHeight, m.Width, FooterHeight), _page, pageCount));
-            e.HasMorePages = _page < pageCount;
+                DrawGridPrintFooter(this, new GridPrintHeaderFooterTemplateArgs(graphics, new Rectangle(m.Left, m.Bottom - FooterHeight, m.Width, FooterHeight), _page, pageCount));
         }
     }
 }
