@@ -60,7 +60,7 @@ namespace FTRestore.Tests
                         var differences = ((CompareMenuResults)results).ResultsGrid;
                         Assert.Equal(1, differences.RowCount);
                         Assert.Equal(new[] { "007", "9", "0" }, Enumerable.Range(0, 3).Select(c => differences[1, c].Text));
-                        results.Close();
+                        Call(results, "MenuItemExitClick");
                     });
                     grid[7, 2].Text = "0";
                     Ui.Answer(() => Call(dialog, "CompareClick"), box =>

@@ -25,5 +25,12 @@ namespace Syncfusion.Windows.Forms
 
         /// <summary>Shows or hides the minimize box of the caption.</summary>
         public bool ShowMinimizeBox { get { return MinimizeBox; } set { MinimizeBox = value; } }
+
+        /// <summary>A modal form that is disposed also ends its ShowDialog.</summary>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && Modal) DialogResult = DialogResult.Cancel;
+            base.Dispose(disposing);
+        }
     }
 }
