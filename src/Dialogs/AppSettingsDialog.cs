@@ -83,7 +83,7 @@ namespace FTRestore.Dialogs
             // checkSaveWorksheets
             checkSaveWorksheets.Location = new Point(12, 12);
             checkSaveWorksheets.Size = new Size(296, 22);
-            checkSaveWorksheets.Text = "&Reopen the open worksheets at the next start";
+            checkSaveWorksheets.Text = "&Reopen the open worksheets at start";
             // checkNoiseBlanker
             checkNoiseBlanker.Location = new Point(12, 38);
             checkNoiseBlanker.Size = new Size(296, 22);

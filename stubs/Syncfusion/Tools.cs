@@ -159,7 +159,7 @@ namespace Syncfusion.Windows.Forms.Tools
         }
 
         /// <summary>The text drawn over the bar.</summary>
-        public string ProgressText
+        private string ProgressText
         {
             get
             {
