@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using FTRestore.Entities;
-using Syncfusion.Windows.Forms.Tools;
 using Xunit;
 
 namespace FTRestore.Tests
@@ -21,7 +20,7 @@ namespace FTRestore.Tests
             using (var radio = new RadioStub(model))
             {
                 New(radio.Port);
-                Assert.Equal(model + " on " + radio.Port, Ui.Field<TabControlAdv>(Form, "tabControlMain").SelectedTab.Text);
+                Assert.Equal(model + " on " + radio.Port, Tabs.SelectedTab.Text);
                 Assert.Equal(title, Grid[0, 6].Text);
                 Ui.Field<AppSettings>(Form, "_settings").EnableTags = true;
                 var first = Tuned.Concat(new[] { column6, "Net" }).ToArray();
@@ -87,7 +86,7 @@ namespace FTRestore.Tests
                 Click("TimeDateToolClick", Ui.Result(DialogResult.OK));
                 Assert.Equal(4, Messages.Count(o => o == "No FTDX1200, FTDX3000 or FT-991 answered on " + radio.Port + "."));
                 Assert.Equal(Enums.Model.Unsupported, Active.Model);
-                Assert.Equal("Unsupported on " + radio.Port, Ui.Field<TabControlAdv>(Form, "tabControlMain").SelectedTab.Text);
+                Assert.Equal("Unsupported on " + radio.Port, Tabs.SelectedTab.Text);
             }
         }
     }

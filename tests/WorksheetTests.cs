@@ -45,11 +45,16 @@ namespace FTRestore.Tests
             Ui.Answer(() => Ui.Call(Form, handler, null, EventArgs.Empty), answers);
         }
 
+        protected TabControlAdv Tabs
+        {
+            get { return Ui.Field<TabControlAdv>(Form, "tabControlMain"); }
+        }
+
         protected WorksheetControl Active
         {
             get
             {
-                var page = Ui.Field<TabControlAdv>(Form, "tabControlMain").SelectedTab;
+                var page = Tabs.SelectedTab;
                 return Ui.Field<Dictionary<WorksheetControl, TabPageAdv>>(Form, "_openedWorksheets").First(o => o.Value == page).Key;
             }
         }
@@ -88,7 +93,7 @@ namespace FTRestore.Tests
         public void NewGivesAnEmptyChannelWorksheetAndTheCaptionFollowsChanges()
         {
             New();
-            Assert.Equal("Unsupported on nowhere", Ui.Field<TabControlAdv>(Form, "tabControlMain").SelectedTab.Text);
+            Assert.Equal("Unsupported on nowhere", Tabs.SelectedTab.Text);
             Assert.Equal("FTRestore - Untitled (Excel 2013)", Form.Text);
             Assert.Equal(new[] { "RxFrequency", "Offset", "Mode", "PreAmp", "ToneMode", "Antenna", "Comments" }, Enumerable.Range(1, 7).Select(c => Grid[0, c].Text));
             Assert.Equal(99, Grid.RowCount);
@@ -112,7 +117,7 @@ namespace FTRestore.Tests
             Assert.Equal("FTRestore - memories" + extension + " (" + (filterIndex == 1 ? "Excel 2013" : "Excel 97-2003") + ")", Form.Text);
 
             Click("FileOpenClick", Ui.File(file, filterIndex), Port("nowhere"));
-            Assert.Equal(2, Ui.Field<TabControlAdv>(Form, "tabControlMain").TabPages.Count);
+            Assert.Equal(2, Tabs.TabPages.Count);
             Assert.Equal(version, Active.Version);
             Assert.Equal(Channel1, Row(1));
             Assert.Equal(Channel3, Row(3));
@@ -171,19 +176,19 @@ namespace FTRestore.Tests
             New();
             SetRow(1, Channel1);
             Click("FileCloseClick", Ui.Result(DialogResult.Cancel));
-            Assert.Equal(1, Ui.Field<TabControlAdv>(Form, "tabControlMain").TabPages.Count);
+            Assert.Equal(1, Tabs.TabPages.Count);
 
             var file = Path.Combine(Folder, "closed.xlsx");
             Click("FileCloseClick", Ui.Result(DialogResult.Yes), Ui.File(file));
             Assert.Equal(Channel1, WorksheetControl.ReadRows(file, 7)[0]);
             Assert.False(File.Exists("Untitled"));
-            Assert.Equal(0, Ui.Field<TabControlAdv>(Form, "tabControlMain").TabPages.Count);
+            Assert.Equal(0, Tabs.TabPages.Count);
             Assert.Equal("FTRestore", Form.Text);
 
             New();
             SetRow(1, Channel1);
             Click("FileCloseClick", Ui.Result(DialogResult.No));
-            Assert.Equal(0, Ui.Field<TabControlAdv>(Form, "tabControlMain").TabPages.Count);
+            Assert.Equal(0, Tabs.TabPages.Count);
         }
 
         [Fact]
@@ -195,7 +200,7 @@ namespace FTRestore.Tests
             Click("FileSaveAsClick", Ui.File(file, 4));
             New("other");
             SetRow(2, Channel3);
-            Ui.Field<TabControlAdv>(Form, "tabControlMain").SelectedIndex = 0;
+            Tabs.SelectedIndex = 0;
             SetRow(1, Channel1);
 
             Ui.Answer(Form.Close, Ui.Result(DialogResult.Cancel));

@@ -78,13 +78,12 @@ namespace FTRestore.Controls
             _portSettings = portSettings;
             try
             {
-                using (var port = new CatPort(portSettings)) Model = port.GetModel();
+                using (var port = new CatPort(portSettings)) ReadModel(port);
             }
             catch (Exception)
             {
-                Model = Model.Unsupported;
+                // No radio answers on the port: the model stays Unsupported.
             }
-            SetColumnTitles();
         }
 
         #endregion
@@ -334,7 +333,7 @@ namespace FTRestore.Controls
                 ? System.ComponentModel.ListSortDirection.Descending : System.ComponentModel.ListSortDirection.Ascending;
             var rows = Enumerable.Range(1, Channels).Select(GetRow).ToList();
             var full = rows.Where(o => !o.All(string.IsNullOrEmpty));
-            Func<string[], double> frequency = o => { double f; return double.TryParse(o[0], NumberStyles.Float, CultureInfo.InvariantCulture, out f) ? f : double.MaxValue; };
+            Func<string[], double> frequency = o => { var f = ToNumber(o[0]); return double.IsNaN(f) ? double.MaxValue : f; };
             full = direction == System.ComponentModel.ListSortDirection.Ascending ? full.OrderBy(frequency) : full.OrderByDescending(frequency);
             rows = full.Concat(rows.Where(o => o.All(string.IsNullOrEmpty))).ToList();
             _grid.CommandStack.BeginTrans("Sort");
@@ -499,9 +498,8 @@ namespace FTRestore.Controls
             switch ((Enums.Column)col)
             {
                 case Enums.Column.RxFrequency:
-                    double mhz;
-                    return double.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out mhz) &&
-                        mhz >= 0.03 && mhz <= (Model == Model.Ft991 ? 470 : 56);
+                    var mhz = ToNumber(text);
+                    return mhz >= 0.03 && mhz <= (Model == Model.Ft991 ? 470 : 56);
                 case Enums.Column.Offset:
                     return IndexOf(Offsets, text) >= 0;
                 case Enums.Column.Mode:
@@ -521,8 +519,8 @@ namespace FTRestore.Controls
         private string ToWorksheetValue(int col, string text)
         {
             var upper = text.ToUpperInvariant().Replace(" ", "");
-            double number;
-            bool isNumber = double.TryParse(text.Split(' ')[0], NumberStyles.Float, CultureInfo.InvariantCulture, out number);
+            var number = ToNumber(text.Split(' ')[0]);
+            bool isNumber = !double.IsNaN(number);
             switch ((Enums.Column)col)
             {
                 case Enums.Column.RxFrequency:
@@ -567,13 +565,29 @@ namespace FTRestore.Controls
             return Enums.CsvFormat.Chirp;
         }
 
+        /// <summary>Reads a number written with a decimal point; NaN when the text is none.</summary>
+        private static double ToNumber(string text)
+        {
+            double number;
+            return double.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out number) ? number : double.NaN;
+        }
+
+        /// <summary>Asks the radio for its model; the tab text and the title of column 6 follow.</summary>
+        private void ReadModel(CatPort port)
+        {
+            Model = port.GetModel();
+            SetColumnTitles();
+            OnWorksheetNameChanged();
+        }
+
         /// <summary>True when a worksheet value and a radio value mean the same.</summary>
         private static bool SameValue(int col, string left, string right)
         {
-            double a, b;
-            if (col == (int)Enums.Column.RxFrequency && double.TryParse(left, NumberStyles.Float, CultureInfo.InvariantCulture, out a) &&
-                double.TryParse(right, NumberStyles.Float, CultureInfo.InvariantCulture, out b))
-                return Math.Abs(a - b) < 0.0000005;
+            if (col == (int)Enums.Column.RxFrequency)
+            {
+                double a = ToNumber(left), b = ToNumber(right);
+                if (!double.IsNaN(a) && !double.IsNaN(b)) return Math.Abs(a - b) < 0.0000005;
+            }
             return string.Equals(left, right, StringComparison.OrdinalIgnoreCase);
         }
 
@@ -587,9 +601,7 @@ namespace FTRestore.Controls
             {
                 using (var port = new CatPort(_portSettings))
                 {
-                    Model = port.GetModel();
-                    SetColumnTitles();
-                    OnWorksheetNameChanged();
+                    ReadModel(port);
                     if (Model != Model.FtDx1200 && Model != Model.FtDx3000 && Model != Model.Ft991)
                         throw new IOException(string.Format(Resources.MessageNoRadio, _portSettings.PortName));
                     job(port);
