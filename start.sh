@@ -14,5 +14,5 @@ python3 stubs/radio/radio.py "$run/radio" "$model" > "$run/radio.log" &
 python3 -m http.server --bind 127.0.0.1 8731 --directory stubs/update-site > "$run/update-site.log" 2>&1 &
 echo "Radio stand-in ($model): type $run/port as the port in File > New or Open; it logs to $run/radio.log"
 echo "Update site stand-in: http://127.0.0.1:8731/version.txt, from stubs/update-site/version.txt"
-echo "Printer stand-in: PDF (cups-pdf); printed pages land in /var/spool/cups-pdf/"
+echo "Printer stand-in: PDF (cups-pdf); printed pages land in $HOME/PDF/"
 LD_PRELOAD="$PWD/stubs/radio/bin/ptyshim.so" mono src/bin/Debug/net48/FTRestore.exe

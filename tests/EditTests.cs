@@ -94,7 +94,7 @@ namespace FTRestore.Tests
         [InlineData(3, 31, new[] { 0, 1, 4, 5, 15, 7, 8, 6 }, "-RPT", "FM", "88.5 Hz", "88.5")]
         [InlineData(6, 31, new[] { 0, 1, 4, 5, 15, 7, 8, 6 }, "-RPT", "FM", "88.5 Hz", "88.5")]
         [InlineData(4, 19, new[] { 0, 1, 4, 5, 18, 8, 9, 6 }, "-RPT", "FM", "88.5", "88.5")]
-        [InlineData(5, 18, new[] { 0, 2, 3, 10, -1, 5, 6, 1 }, "-", "NFM", "88.5", "88.5")]
+        [InlineData(5, 18, new[] { 0, 2, 3, 10, -1, 5, 7, 1 }, "-", "NFM", "100.0", "100.0")]
         public void ImportPutsEachRecordIntoTheRowOfItsChannel(int filterIndex, int fields, int[] at, string offset, string mode, string tone, string column6)
         {
             New();
@@ -102,6 +102,7 @@ namespace FTRestore.Tests
             var values = new[] { "7", "145.5", offset, mode, "AMP 1", filterIndex == 5 ? "TSQL" : "TONE SQL", tone, "Repeater" };
             for (int i = 0; i < at.Length; i++)
                 if (at[i] >= 0) record[at[i]] = values[i];
+            if (filterIndex == 5) record[6] = "88.5";
             var far = (string[])record.Clone();
             far[at[0]] = "120";
             var file = Path.Combine(Folder, "import.csv");

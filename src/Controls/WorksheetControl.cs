@@ -257,7 +257,7 @@ namespace FTRestore.Controls
                         records = new FileHelperEngine<Adms4B>().ReadFile(filename).Select(o => new[] { o.ChannelNumber, o.ReceiveFrequency, o.OffsetDirection, o.OperatingMode, o.IPO, o.ToneMode, o.CTCSS, o.Name });
                         break;
                     default:
-                        records = new FileHelperEngine<Chirp>().ReadFile(filename).Select(o => new[] { o.Location, o.Frequency, o.Duplex, o.Mode, "", o.Tone, o.rToneFreq, o.Name });
+                        records = new FileHelperEngine<Chirp>().ReadFile(filename).Select(o => new[] { o.Location, o.Frequency, o.Duplex, o.Mode, "", o.Tone, o.Tone == "TSQL" ? o.cToneFreq : o.rToneFreq, o.Name });
                         break;
                 }
 
