@@ -30,8 +30,8 @@ namespace FTRestore
         {
             string folder = GetApplicationDataFolder();
             Directory.CreateDirectory(folder);
-            // OpenWrite does not truncate, so each run writes from the start over any earlier log.
-            var fileStream = File.OpenWrite(Path.Combine(folder, "exception.log"));
+            // Create truncates, so each run replaces any earlier log.
+            var fileStream = File.Create(Path.Combine(folder, "exception.log"));
             _streamWriter = new StreamWriter(fileStream);
         }
 

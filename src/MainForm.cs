@@ -350,6 +350,13 @@ namespace FTRestore
                         {
                             activeWorksheet.SaveWorksheet(activeWorksheet.Filename);
                         }
+
+                        // A cancelled or failed save keeps the worksheet open.
+                        if (activeWorksheet.IsDirty)
+                        {
+                            statusBarAdvPanelText.Text = Resources.StatusBarReady;
+                            return;
+                        }
                         UpdateSaveMenuItem(false);
                         break;
 
@@ -1337,8 +1344,7 @@ namespace FTRestore
                                 return false;
                             }
 
-                            // If this is an untitled document, save it to the untitled file.
-                            // Otherwise overwrite the existing file.
+                            // An untitled worksheet is saved under a new name, otherwise the existing file is overwritten.
                             if (currentChild.Filename.Equals(Resources.UntitledFilename))
                             {
                                 SaveAs(currentChild);
@@ -1346,6 +1352,13 @@ namespace FTRestore
                             else
                             {
                                 currentChild.SaveWorksheet(currentChild.Filename);
+                            }
+
+                            // A cancelled or failed save counts as cancel.
+                            if (currentChild.IsDirty)
+                            {
+                                TopMost = false;
+                                return false;
                             }
                             break;
 
@@ -1425,11 +1438,11 @@ namespace FTRestore
                     case DialogResult.Yes:
                         if (!currentChild.VerifyWorksheet())
                         {
+                            e.Cancel = true;
                             return;
                         }
 
-                        // If this is an untitled document, save it to the untitled file.
-                        // Otherwise overwrite the existing file.
+                        // An untitled worksheet is saved under a new name, otherwise the existing file is overwritten.
                         if (currentChild.Filename.Equals(Resources.UntitledFilename))
                         {
                             SaveAs(currentChild);
@@ -1438,9 +1451,13 @@ namespace FTRestore
                         {
                             currentChild.SaveWorksheet(currentChild.Filename);
                         }
+
+                        // A cancelled or failed save keeps the page open.
+                        e.Cancel = currentChild.IsDirty;
                         break;
 
                     case DialogResult.Cancel:
+                        e.Cancel = true;
                         return;
                 }
             }

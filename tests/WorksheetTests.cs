@@ -177,6 +177,21 @@ namespace FTRestore.Tests
             SetRow(1, Channel1);
             Click("FileCloseClick", Ui.Result(DialogResult.Cancel));
             Assert.Equal(1, Tabs.TabPages.Count);
+            Click("FileCloseClick", Ui.Result(DialogResult.Yes), Ui.Result(DialogResult.Cancel));
+            Assert.Equal(1, Tabs.TabPages.Count);
+
+            // The page's close box keeps a page whose changes are neither saved nor dropped.
+            Func<Action<Form>[], bool> closeBox = answers =>
+            {
+                var closing = new TabPageAdvClosingEventArgs(Tabs.SelectedTab);
+                Ui.Answer(() => Ui.Call(Form, "TabPageClosing", null, closing), answers);
+                return closing.Cancel;
+            };
+            Assert.True(closeBox(new[] { Ui.Result(DialogResult.Cancel) }));
+            Assert.True(closeBox(new[] { Ui.Result(DialogResult.Yes), Ui.Result(DialogResult.Cancel) }));
+            Grid[2, 1].Text = "144.5";
+            Assert.True(closeBox(new[] { Ui.Result(DialogResult.Yes), Ui.Result(DialogResult.OK) }));
+            Grid[2, 1].Text = "";
 
             var file = Path.Combine(Folder, "closed.xlsx");
             Click("FileCloseClick", Ui.Result(DialogResult.Yes), Ui.File(file));
@@ -204,6 +219,8 @@ namespace FTRestore.Tests
             SetRow(1, Channel1);
 
             Ui.Answer(Form.Close, Ui.Result(DialogResult.Cancel));
+            Assert.True(Form.Visible);
+            Ui.Answer(Form.Close, Ui.Result(DialogResult.No), Ui.Result(DialogResult.Yes), Ui.Result(DialogResult.Cancel));
             Assert.True(Form.Visible);
             Ui.Answer(Form.Close, Ui.Result(DialogResult.Yes), Ui.Result(DialogResult.No));
             Assert.False(Form.Visible);

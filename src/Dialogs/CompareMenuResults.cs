@@ -124,11 +124,14 @@ namespace FTRestore.Dialogs
 
                 // The next lines assume Controls[1] is the preview ToolStrip and hide its first
                 // button. If that layout differs, the casts throw, and the catch below reports it.
-                var dialog = new PrintPreviewDialog { Document = print };
-                (((dialog.Controls[1] as ToolStrip).Items[0]) as ToolStripButton).Enabled = false;
-                (((dialog.Controls[1] as ToolStrip).Items[0]) as ToolStripButton).Visible = false;
+                using (print)
+                using (var dialog = new PrintPreviewDialog { Document = print })
+                {
+                    (((dialog.Controls[1] as ToolStrip).Items[0]) as ToolStripButton).Enabled = false;
+                    (((dialog.Controls[1] as ToolStrip).Items[0]) as ToolStripButton).Visible = false;
 
-                dialog.ShowDialog();
+                    dialog.ShowDialog();
+                }
 
             }
             catch (Exception ex)
@@ -156,10 +159,12 @@ namespace FTRestore.Dialogs
                 print.DrawGridPrintHeader += DrawGridPrintHeader;
                 print.DrawGridPrintFooter += DrawGridPrintFooter;
 
-                var dialog = new PrintDialog { Document = print };
-
-                if (dialog.ShowDialog() == DialogResult.OK)
-                    print.Print();
+                using (print)
+                using (var dialog = new PrintDialog { Document = print })
+                {
+                    if (dialog.ShowDialog() == DialogResult.OK)
+                        print.Print();
+                }
 
             }
             catch (Exception ex)

@@ -65,6 +65,7 @@ namespace FTRestore.Dialogs
             // Map the placeholder back to an empty name so it is never passed on as a real file
             // name.
             _filename = window.Filename.Equals(Resources.UntitledFilename)? "": window.Filename;
+            window.Dispose();
             // Reloads however the dialog was closed, so the terminal matches the current file
             // choice.
             serialPortControl.LoadMacroDefinitions(_filename);

@@ -131,14 +131,14 @@ namespace FTRestore.Entities
                 control.BackColor = SystemColors.Window;
                 control.ForeColor = SystemColors.WindowText;
 
-                // Toolbars get black text on the window colour; other children of the serial port
-                // control are left alone.
+                // Toolbars get the window text colour on the window colour; other children of the
+                // serial port control are left alone.
                 foreach (var subControl in control.Controls)
                 {
                     if (subControl is XPToolBar)
                     {
                         (subControl as XPToolBar).BackColor = SystemColors.Window;
-                        (subControl as XPToolBar).ForeColor = Color.Black;
+                        (subControl as XPToolBar).ForeColor = SystemColors.WindowText;
                     }
                 }
             }
