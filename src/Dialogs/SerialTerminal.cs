@@ -30,7 +30,7 @@ namespace FTRestore.Dialogs
         private ToolStripMenuItem menuItemFile;
         private ToolStripMenuItem menuItemMacro;
         private ToolStripSeparator menuItemFileSeparator1;
-        private ToolStripMenuItem menuItemDone;
+        private ToolStripMenuItem menuItemExit;
 
 
         /// <summary>Constructor.</summary>
@@ -44,7 +44,7 @@ namespace FTRestore.Dialogs
             _worksheetSettings = worksheetSettings;
         }
 
-        /// <summary>Folder containing the people document tree.</summary>
+        /// <summary>Folder of the user's personal documents.</summary>
         public string PersonalPath { set { _personalPath = value; } }
 
         /// <summary>Filename of the selected macro definitions file.</summary>
@@ -107,7 +107,7 @@ namespace FTRestore.Dialogs
             this.menuItemFile = new System.Windows.Forms.ToolStripMenuItem();
             this.menuItemMacro = new System.Windows.Forms.ToolStripMenuItem();
             this.menuItemFileSeparator1 = new System.Windows.Forms.ToolStripSeparator();
-            this.menuItemDone = new System.Windows.Forms.ToolStripMenuItem();
+            this.menuItemExit = new System.Windows.Forms.ToolStripMenuItem();
             this.serialPortControl = new FTRestore.Controls.SerialPortControl();
             this.menuStripMain.SuspendLayout();
             this.SuspendLayout();
@@ -127,7 +127,7 @@ namespace FTRestore.Dialogs
             this.menuItemFile.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.menuItemMacro,
             this.menuItemFileSeparator1,
-            this.menuItemDone});
+            this.menuItemExit});
             this.menuItemFile.Name = "menuItemFile";
             this.menuItemFile.Size = new System.Drawing.Size(37, 20);
             this.menuItemFile.Text = "&File";
@@ -144,12 +144,12 @@ namespace FTRestore.Dialogs
             this.menuItemFileSeparator1.Name = "menuItemFileSeparator1";
             this.menuItemFileSeparator1.Size = new System.Drawing.Size(174, 6);
             // 
-            // menuItemDone
+            // menuItemExit
             // 
-            this.menuItemDone.Name = "menuItemDone";
-            this.menuItemDone.Size = new System.Drawing.Size(177, 22);
-            this.menuItemDone.Text = "E&xit";
-            this.menuItemDone.Click += new System.EventHandler(this.ExitClick);
+            this.menuItemExit.Name = "menuItemExit";
+            this.menuItemExit.Size = new System.Drawing.Size(177, 22);
+            this.menuItemExit.Text = "E&xit";
+            this.menuItemExit.Click += new System.EventHandler(this.ExitClick);
             // 
             // serialPortControl
             // 
