@@ -193,8 +193,8 @@ namespace FTRestore.Dialogs
             };
 
             // A null model or document name prints as empty text.
-            var builder = string.Format("FTRestore Comparsion - {0} - {1}",_model, _documentName);
-            e.Graphics.DrawString(builder, font, brush, 
+            var title = string.Format("FTRestore Comparsion - {0} - {1}",_model, _documentName);
+            e.Graphics.DrawString(title, font, brush, 
                 new RectangleF(r.Location.X + 30, r.Location.Y + 10, e.DrawRectangle.Width, e.DrawRectangle.Height),
                 format);
 
