@@ -139,7 +139,7 @@ namespace FTRestore
                 Directory.CreateDirectory(_settingsPath);
             }
 
-            _personalPath = Path.Combine(new [] { Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), productName)});
+            _personalPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), productName);
             if (!Directory.Exists(_personalPath))
             {
                 Directory.CreateDirectory(_personalPath);
@@ -1319,9 +1319,8 @@ namespace FTRestore
         {
             foreach (var pair in _openedWorksheets)
             {
-                var currentPage = pair.Value;
-                tabControlMain.SelectedTab = currentPage;
-                var currentChild = _openedWorksheets.First(o => o.Value == currentPage).Key;
+                tabControlMain.SelectedTab = pair.Value;
+                var currentChild = pair.Key;
 
                 if (currentChild.IsDirty)
                 {
@@ -1401,14 +1400,14 @@ namespace FTRestore
             newWorksheet.ExceptionRaised += ExceptionRaised;
             newWorksheet.MessageRaised += MessageRaised;
 
-            var time = new TabPageAdv(newWorksheet.PortSettings.PortName);
-            time.Controls.Add(newWorksheet);
-            tabControlMain.TabPages.Add(time);
-            _openedWorksheets.Add(newWorksheet, time);
+            var page = new TabPageAdv(newWorksheet.PortSettings.PortName);
+            page.Controls.Add(newWorksheet);
+            tabControlMain.TabPages.Add(page);
+            _openedWorksheets.Add(newWorksheet, page);
 
             if (selectIt)
             {
-                tabControlMain.SelectedIndex = tabControlMain.TabPages.IndexOf(time);
+                tabControlMain.SelectedIndex = tabControlMain.TabPages.IndexOf(page);
                 newWorksheet.MoveTo(1, 1);
             }
         }
