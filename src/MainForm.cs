@@ -341,18 +341,8 @@ namespace FTRestore
                             return;
                         }
 
-                        // An untitled worksheet is saved under a new name, otherwise the existing file is overwritten.
-                        if (activeWorksheet.Filename.Equals(Resources.UntitledFilename))
-                        {
-                            SaveAs(activeWorksheet);
-                        }
-                        else
-                        {
-                            activeWorksheet.SaveWorksheet(activeWorksheet.Filename);
-                        }
-
                         // A cancelled or failed save keeps the worksheet open.
-                        if (activeWorksheet.IsDirty)
+                        if (!SaveChanges(activeWorksheet))
                         {
                             statusBarAdvPanelText.Text = Resources.StatusBarReady;
                             return;
@@ -1310,6 +1300,30 @@ namespace FTRestore
         }
 
         /// <summary>
+        /// Saves the specified worksheet: an untitled worksheet under a new name, otherwise over
+        /// its existing file.
+        /// </summary>
+        /// <param name="item">
+        /// The worksheet to save.
+        /// </param>
+        /// <returns>
+        /// Returns true if the changes were saved, false if the save was cancelled or failed.
+        /// </returns>
+        private bool SaveChanges(WorksheetControl item)
+        {
+            if (item.Filename.Equals(Resources.UntitledFilename))
+            {
+                SaveAs(item);
+            }
+            else
+            {
+                item.SaveWorksheet(item.Filename);
+            }
+
+            return !item.IsDirty;
+        }
+
+        /// <summary>
         /// Queries the user to save changes to an unsaved open worksheet.
         /// </summary>
         /// <returns>
@@ -1343,18 +1357,8 @@ namespace FTRestore
                                 return false;
                             }
 
-                            // An untitled worksheet is saved under a new name, otherwise the existing file is overwritten.
-                            if (currentChild.Filename.Equals(Resources.UntitledFilename))
-                            {
-                                SaveAs(currentChild);
-                            }
-                            else
-                            {
-                                currentChild.SaveWorksheet(currentChild.Filename);
-                            }
-
                             // A cancelled or failed save counts as cancel.
-                            if (currentChild.IsDirty)
+                            if (!SaveChanges(currentChild))
                             {
                                 TopMost = false;
                                 return false;
@@ -1441,18 +1445,8 @@ namespace FTRestore
                             return;
                         }
 
-                        // An untitled worksheet is saved under a new name, otherwise the existing file is overwritten.
-                        if (currentChild.Filename.Equals(Resources.UntitledFilename))
-                        {
-                            SaveAs(currentChild);
-                        }
-                        else
-                        {
-                            currentChild.SaveWorksheet(currentChild.Filename);
-                        }
-
                         // A cancelled or failed save keeps the page open.
-                        e.Cancel = currentChild.IsDirty;
+                        e.Cancel = !SaveChanges(currentChild);
                         break;
 
                     case DialogResult.Cancel:
